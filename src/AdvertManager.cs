@@ -18,8 +18,8 @@ public class AdvertManager : MonoBehaviour {
 
 
 	//THE URL FOR DOWNLOADING THE ADS ARE TO BE FILLED IN THIS VARIABLES BELOW
-	private string url = "http://adx2.twinpine.adatrix.com/get.ad?zone=YOUR_ZONE_ID&adClient=YOUR_AD_CLIENT_ID&srcip=203.0.113.33&ua=android%2070/2.0+%2804.21%29+profile/midp-%C2%AD%E2%80%902.0+configuration/cldc-%C2%AD%E2%80%901.1"; 
-	private string urlSmall = "http://adx2.twinpine.adatrix.com/get.ad?zone=YOUR_ZONE_ID&adClient=YOUR_AD_CLIENT_ID&srcip=203.0.113.33&ua=android%2070/2.0+%2804.21%29+profile/midp-%C2%AD%E2%80%902.0+configuration/cldc-%C2%AD%E2%80%901.1"; 
+	public string url = "http://adx2.twinpine.adatrix.com/get.ad?zone=YOUR_ZONE_ID&adClient=YOUR_AD_CLIENT_ID&srcip=203.0.113.33&ua=android%2070/2.0+%2804.21%29+profile/midp-%C2%AD%E2%80%902.0+configuration/cldc-%C2%AD%E2%80%901.1"; 
+	public string urlSmall = "http://adx2.twinpine.adatrix.com/get.ad?zone=YOUR_ZONE_ID&adClient=YOUR_AD_CLIENT_ID&srcip=203.0.113.33&ua=android%2070/2.0+%2804.21%29+profile/midp-%C2%AD%E2%80%902.0+configuration/cldc-%C2%AD%E2%80%901.1"; 
 
 	void Awake(){
 	

@@ -21,6 +21,8 @@ public class PlatformManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameDriver.platformPrefabs = new Transform[platformPrefabs.Length];
+		foreach (Transform prefab in platformPrefabs)
+			ObjectPoolManager.Instance.CreatePool (prefab.name, new ObjectPool (prefab.gameObject));
 
 		platformQueue = new List<Transform> ();
 		platformList = new List<Transform> ();

@@ -1,0 +1,5 @@
+public class Records {
+
+	//THE LIGHTNING BOOSTS PICKED UP
+	public static int lightning;
+}

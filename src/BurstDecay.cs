@@ -5,10 +5,10 @@ public class BurstDecay : MonoBehaviour {
 	private float timeToDecay;
 	private bool startDecay;
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 	
 		startDecay = false;
-		// Returns itself to the pool 3 seconds after Start.
+		// Returns itself to the pool 3 seconds after each activation, so a reused copy waits again.
 		timeToDecay = Time.time + 3;
 
 	}

@@ -53,7 +53,14 @@ namespace UnityEngine {
 
 		public Transform transform { get { return GetComponent<Transform>(); } }
 
-		public void SetActive(bool value) { activeSelf = value; }
+		// Started scripts hear of each change through OnEnable / OnDisable.
+		public void SetActive(bool value) {
+			bool changed = value != activeSelf;
+			activeSelf = value;
+			foreach (Component c in components.Where(c => changed && Engine.started.Contains(c)).ToList()) {
+				Engine.Call(c, value ? "OnEnable" : "OnDisable");
+			}
+		}
 
 		public T AddComponent<T>() where T : Component, new() {
 			T component = new T { gameObject = this };
@@ -214,7 +221,7 @@ namespace UnityEngine {
 		public const float step = 0.1f;
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static List<IEnumerator> routines = new List<IEnumerator>();
-		static HashSet<Component> started = new HashSet<Component>();
+		internal static HashSet<Component> started = new HashSet<Component>();
 
 		static List<Component> Scripts() {
 			return scene.Where(g => g.activeSelf).SelectMany(g => g.components).Where(c => c is MonoBehaviour).ToList();

@@ -101,13 +101,16 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void BurstGoesBackToItsPoolThreeSecondsAfterItsStart() {
+	public void BurstGoesBackToItsPoolThreeSecondsAfterEachSpawn() {
 		Scene.Pool<BurstDecay>("Burst");
 		GameObject burst = ObjectPoolManager.Instance.Spawn("Burst", Vector3.zero);
 		Engine.Run(3);
 		Assert.True(burst.activeSelf);
 		Engine.Run(0.2f);
 		Assert.False(burst.activeSelf);
+		Assert.Same(burst, ObjectPoolManager.Instance.Spawn("Burst", Vector3.zero));
+		Engine.Run(1);
+		Assert.True(burst.activeSelf);
 	}
 
 	[Fact]

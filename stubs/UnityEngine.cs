@@ -55,10 +55,9 @@ namespace UnityEngine {
 
 		// Started scripts hear of each change through OnEnable / OnDisable.
 		public void SetActive(bool value) {
-			bool changed = value != activeSelf;
-			activeSelf = value;
-			foreach (Component c in components.Where(c => changed && Engine.started.Contains(c)).ToList()) {
-				Engine.Call(c, value ? "OnEnable" : "OnDisable");
+			if (value != activeSelf) {
+				activeSelf = value;
+				components.Where(Engine.started.Contains).ToList().ForEach(c => Engine.Call(c, value ? "OnEnable" : "OnDisable"));
 			}
 		}
 

@@ -1,4 +1,4 @@
-// The start: does the Unity player's part and no more. It builds the scene as the editor would hold
+// The example program: it does the Unity player's part. It builds the scene as the editor would hold
 // it, runs its frames on the engine stand-in, delivers what input and physics would (clicks,
 // trigger contacts) and prints what the scripts did.
 //   dotnet run -- [big ad address] [small ad address]   (both default to the ad server stand-in)

@@ -5,10 +5,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test builds its part of the scene as the start does and runs it on the engine stand-in.
-public class JobTests {
+// Each test builds its part of the scene as the example does and runs it on the engine stand-in.
+public class GameTests {
 
-	public JobTests() {
+	public GameTests() {
 		Engine.Clear();
 		ObjectPoolManager.Instance.objectsPool.Clear();
 	}

@@ -113,9 +113,9 @@ public class PlatformManager : MonoBehaviour {
 				GameObject platform = platformDestroyList.Dequeue();
 				// Pool keys are the name up to the last underscore, e.g. "piece_4" gives "piece";
 				// a name with no underscore makes Substring throw.
-				int index = platform.name.LastIndexOf('_');
-				string str = platform.name.Substring(0,index);
-				ObjectPoolManager.Instance.Destroy(str, platform);
+				int underscoreIndex = platform.name.LastIndexOf('_');
+				string prefabName = platform.name.Substring(0,underscoreIndex);
+				ObjectPoolManager.Instance.Destroy(prefabName, platform);
 			}
 		}
 	}

@@ -74,21 +74,15 @@ public class PlatformManager : MonoBehaviour {
 
 	public Transform GetNextPlatform()
 	{
-		Transform tempPlatform = null;
-		int Platform_index = 0;
 		// The int overload excludes the maximum, so every index is valid.
-		Platform_index = UnityEngine.Random.Range (0, platforms.Length);
+		int Platform_index = UnityEngine.Random.Range (0, platforms.Length);
 		// Every name must already be a registered pool key, or this line throws.
-		tempPlatform = ObjectPoolManager.Instance.Spawn(platforms[Platform_index], Vector3.zero).transform;
-
-		return tempPlatform;
+		return ObjectPoolManager.Instance.Spawn(platforms[Platform_index], Vector3.zero).transform;
 	}
 
 	public void GenerateNewPlatform(Transform position)
 	{
-		Transform tempPlatform = null;
-		
-		tempPlatform = GameDriver.presentPlatform;
+		Transform tempPlatform = GameDriver.presentPlatform;
 		nextPosition = position;
 
 		// The bus stop and start platform are parked out of view instead of going through the

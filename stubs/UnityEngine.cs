@@ -142,14 +142,14 @@ namespace UnityEngine {
 		public static readonly Quaternion identity = new Quaternion(0, 0, 0, 1);
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		static System.Numerics.Quaternion N(Quaternion q) { return new System.Numerics.Quaternion(q.x, q.y, q.z, q.w); }
-		static Quaternion U(System.Numerics.Quaternion q) { return new Quaternion(q.X, q.Y, q.Z, q.W); }
-		public static Quaternion operator *(Quaternion a, Quaternion b) { return U(N(a) * N(b)); }
+		static System.Numerics.Quaternion ToNumerics(Quaternion q) { return new System.Numerics.Quaternion(q.x, q.y, q.z, q.w); }
+		static Quaternion FromNumerics(System.Numerics.Quaternion q) { return new Quaternion(q.X, q.Y, q.Z, q.W); }
+		public static Quaternion operator *(Quaternion a, Quaternion b) { return FromNumerics(ToNumerics(a) * ToNumerics(b)); }
 
 		// Degrees, turned about z, then x, then y.
 		public static Quaternion Euler(Vector3 e) {
 			const float d = System.MathF.PI / 180;
-			return U(System.Numerics.Quaternion.CreateFromYawPitchRoll(e.y * d, e.x * d, e.z * d));
+			return FromNumerics(System.Numerics.Quaternion.CreateFromYawPitchRoll(e.y * d, e.x * d, e.z * d));
 		}
 
 		public override string ToString() { return string.Format("({0:F3}, {1:F3}, {2:F3}, {3:F3})", x, y, z, w); }
